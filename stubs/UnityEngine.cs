@@ -100,7 +100,7 @@ namespace UnityEngine {
 
 	// Unity's own loop
 	public static class Engine {
-		public static List<GameObject> objects = new();
+		internal static List<GameObject> objects = new();
 		static List<(float time, Action action)> waits = new();
 		static HashSet<MonoBehaviour> started = new();
 
