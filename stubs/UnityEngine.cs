@@ -82,12 +82,13 @@ namespace UnityEngine {
 
 	public class CapsuleCollider : Component { public bool enabled = true; }
 
-	// no sound device, no renderer
+	// no sound device
 	public class AudioSource : Component {
 		public bool isPlaying;
 		public void Play(){ isPlaying = true; }
 	}
 
+	// no renderer: Play keeps the state's name
 	public class Animator : Component {
 		public float speed = 1;
 		public string state;
