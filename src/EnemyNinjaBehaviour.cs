@@ -60,7 +60,7 @@ public class EnemyNinjaBehaviour : MonoBehaviour {
 		}
 
 		//look pos
-		if (distance <= lookRange) {
+		if (distance <= lookRange && !dead) {
 			enemyHealthSlider.value = maxHealth;
 			myTransform.rotation = Quaternion.Slerp (myTransform.rotation, Quaternion.LookRotation (target.position - myTransform.position), rotationSpeed * Time.deltaTime);
 		}
